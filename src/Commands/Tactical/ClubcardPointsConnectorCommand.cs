@@ -79,10 +79,8 @@ namespace NorleVio.Clubcard.Commands.Tactical
 
                 // Create query key= value pairs using the CmdParam VO..(passed in via AppController.AppDataManager.cs)
 
-                string clubcardNumberKey = string.Format(CultureInfo.InvariantCulture, ClubcardNumberFormatKey, commandParamsVO.ClubcardNumber);
-                // Values are inserted as given, not URL-encoded, so a card number or postcode
-                // holding '&', '=' or a space changes the query.
-                string postcodeKey = string.Format(CultureInfo.InvariantCulture, PostcodeFormatKey, commandParamsVO.Postcode);
+                string clubcardNumberKey = string.Format(CultureInfo.InvariantCulture, ClubcardNumberFormatKey, Uri.EscapeDataString(commandParamsVO.ClubcardNumber));
+                string postcodeKey = string.Format(CultureInfo.InvariantCulture, PostcodeFormatKey, Uri.EscapeDataString(commandParamsVO.Postcode));
 
                 // Craft QueryString to append to baseUrl.. (?COMMAND=CLUBCARDPOINTS&clubcardnumber=...&postcode=...&version=2.0)
 

@@ -1,0 +1,9 @@
+namespace NorleVio.Core.Entity
+{
+    public enum DataStatus
+    {
+        Fresh,
+        Cached,
+        Obsolete
+    }
+}

@@ -1,0 +1,7 @@
+namespace NorleVio.Core.Logger
+{
+    public enum LogTypes
+    {
+        Controller
+    }
+}
