@@ -85,11 +85,12 @@ namespace NorleVio.Clubcard.Tests
         }
 
         [Fact]
-        public async Task LookupIsFreshThenCachedPerCommandAndBusiness()
+        public async Task LookupIsFreshThenCachedPerCommandBusinessAndQuery()
         {
             AssertRecord(await Lookup(), DataStatus.Fresh, "ok", 4);
             SetPoints(9);
             AssertRecord(await Lookup(), DataStatus.Cached, Resources.DataFromCache, 4);
+            Assert.Equal(DataStatus.Fresh, (await Lookup(card: "6340040000000002")).DataStatus);
             AssertRecord(await Lookup(business: "IE"), DataStatus.Fresh, "ok", 9);
         }
 

@@ -36,7 +36,7 @@ namespace NorleVio.Clubcard.Commands.Tactical
 {
     /// <summary>
     /// Connector for the points lookup: builds the GET query from ClubcardPointsCmdParamVO, caches
-    /// by command name and business, and wraps results as fresh, cached or obsolete responses.
+    /// by command name, business and query, and wraps results as fresh, cached or obsolete responses.
     /// </summary>
     public class ClubcardPointsConnectorCommand: ConnectorCommandBase<ClubcardPointsEntity, ClubcardPointsResult>
     {
@@ -95,15 +95,15 @@ namespace NorleVio.Clubcard.Commands.Tactical
 
         #region Cache
 
-        /* WhereClause determines where clause in SQLite query, based on Command and Business.
+        /* WhereClause determines where clause in SQLite query, based on Command, Business and QueryString.
          */
 
         protected override string WhereClause
         {
             get {
-                // Both values are embedded in a quoted SQL literal, so each is passed through
+                // Each value is embedded in a quoted SQL literal, so each is passed through
                 // EscapeSqlLiteral to keep a single quote from ending the string.
-                return string.Format(CultureInfo.InvariantCulture, "Command='{0}' AND Business = '{1}'", EscapeSqlLiteral(DataCommand.CommandName), EscapeSqlLiteral(DataCommand.Business));
+                return string.Format(CultureInfo.InvariantCulture, "Command='{0}' AND Business = '{1}' AND QueryString = '{2}'", EscapeSqlLiteral(DataCommand.CommandName), EscapeSqlLiteral(DataCommand.Business), EscapeSqlLiteral(QueryString));
             }
         }
 
@@ -130,9 +130,10 @@ namespace NorleVio.Clubcard.Commands.Tactical
                 // Indexed for SQLite query
 
                 commandCacheRule.Command = DataCommand.CommandName;
-                // These two fields must match the values WhereClause filters on, or cached rows
+                // These fields must match the values WhereClause filters on, or cached rows
                 // are never found again.
                 commandCacheRule.Business = DataCommand.Business;
+                commandCacheRule.QueryString = QueryString;
 
                 return commandCacheRule;
 
