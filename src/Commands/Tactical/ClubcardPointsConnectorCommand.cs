@@ -84,9 +84,7 @@ namespace NorleVio.Clubcard.Commands.Tactical
 
                 // Craft QueryString to append to baseUrl.. (?COMMAND=CLUBCARDPOINTS&clubcardnumber=...&postcode=...&version=2.0)
 
-                string queryString = string.Format(CultureInfo.InvariantCulture, "?{0}{1}{2}{3}", CommandKey, clubcardNumberKey, postcodeKey, VersionKey);
-
-                return queryString;
+                return string.Format(CultureInfo.InvariantCulture, "?{0}{1}{2}{3}", CommandKey, clubcardNumberKey, postcodeKey, VersionKey);
 
             }
         }
@@ -151,14 +149,13 @@ namespace NorleVio.Clubcard.Commands.Tactical
         {
             // Create Command response.
 
-            int statusCode = default(int);
+            int statusCode = 0;
             // Status code is always 0 here; only the info text and DataStatus tell a caller
             // whether the cached record is current or expired.
             string statusInfo = (!cacheExpired) ? Resources.DataFromCache : Resources.ObsoleteDataFromCache;
             DataStatus dataStatus = (!cacheExpired) ? DataStatus.Cached : DataStatus.Obsolete;
 
-            DataResponse dataResponse = new ClubcardPointsCmdResponse(statusCode, statusInfo, persistentObject, dataStatus);
-            return dataResponse;
+            return new ClubcardPointsCmdResponse(statusCode, statusInfo, persistentObject, dataStatus);
         }
 
         /* Gets the persistent object for storage, called when new data is back from Web Service, and the persistent cache is updated,
